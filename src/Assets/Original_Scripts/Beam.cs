@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Beam : MonoBehaviour
+{
+    public int direction;
+}

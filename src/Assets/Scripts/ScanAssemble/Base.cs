@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public class Base : MonoBehaviour
+{
+	public bool ocupado;
+
+	public int id;
+}

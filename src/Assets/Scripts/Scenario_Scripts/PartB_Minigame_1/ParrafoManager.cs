@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ParrafoManager : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
