@@ -303,7 +303,7 @@ public class EventManager : Manager {
     private IEnumerator CheckingComputer(){
         nEvent = 38;
         Cursor.visible = true;
-        MailInbox.GenerateMail("Alice", 1);
+        NewMail("Alice", 1);
         SetSubtitlePosition(100, 160);
         Anim_Cat.GetComponent<MrCatScript>().enabled = true;
         _AudioGenerador.Play();

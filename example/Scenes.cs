@@ -1,0 +1,24 @@
+// The scenes the host can build, as the Unity editor's scene files would be.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+    // One line a scene: its name and its builder, a static method of its own file, e.g. { "Ajedrez", AjedrezScene.Build }.
+    // A builder makes every object, component and wiring of the scene; Host.LoadScene then runs Awake/OnEnable.
+    public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>
+    {
+        // the scene classes come later
+    };
+
+    public static string Known => Builders.Count == 0 ? "(none yet)" : string.Join(", ", Builders.Keys);
+
+    // Registers every builder with the engine (SceneManager.LoadScene finds them there) and loads the scene.
+    public static void Load(string name)
+    {
+        foreach (var kv in Builders) Host.SceneLoaders[kv.Key] = kv.Value;
+        if (Builders.TryGetValue(name, out var build)) Host.LoadScene(name, build);
+        else Host.Print($"Unknown scene '{name}'. Known scenes: {Known}");
+    }
+}

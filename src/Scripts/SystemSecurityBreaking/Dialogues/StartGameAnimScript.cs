@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StartGameAnimScript : Manager {
+
+    void Awake()
+    {
+        _StartGameAnimScript = this;
+    }
+}
