@@ -9,8 +9,12 @@ public static class Scenes
     // A builder makes every object, component and wiring of the scene; Host.LoadScene then runs Awake/OnEnable.
     public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>
     {
-        // the scene classes come later
+        { "Despertar", DespertarScene.Build },
+        { "Ajedrez", AjedrezScene.Build },
     };
+
+    // What a scene does once loaded, as the player's opening of it would (a device canvas open over the room).
+    public static readonly Dictionary<string, Action> Openings = new Dictionary<string, Action>();
 
     public static string Known => Builders.Count == 0 ? "(none yet)" : string.Join(", ", Builders.Keys);
 
@@ -18,7 +22,11 @@ public static class Scenes
     public static void Load(string name)
     {
         foreach (var kv in Builders) Host.SceneLoaders[kv.Key] = kv.Value;
-        if (Builders.TryGetValue(name, out var build)) Host.LoadScene(name, build);
+        if (Builders.TryGetValue(name, out var build))
+        {
+            Host.LoadScene(name, build);
+            if (Openings.TryGetValue(name, out var open)) open();
+        }
         else Host.Print($"Unknown scene '{name}'. Known scenes: {Known}");
     }
 }
