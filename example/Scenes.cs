@@ -11,10 +11,19 @@ public static class Scenes
     {
         { "Despertar", DespertarScene.Build },
         { "Ajedrez", AjedrezScene.Build },
+        { "Cilindros", CilindrosScene.Build },
+        { "Assemble", DespertarScene.Build },
+        { "Laser", DespertarScene.Build },
+        { "Onda", DespertarScene.Build },
     };
 
     // What a scene does once loaded, as the player's opening of it would (a device canvas open over the room).
-    public static readonly Dictionary<string, Action> Openings = new Dictionary<string, Action>();
+    public static readonly Dictionary<string, Action> Openings = new Dictionary<string, Action>
+    {
+        { "Assemble", () => DespertarScene.OpenDevice("Brazo") },
+        { "Laser", () => DespertarScene.OpenDevice("Laser") },
+        { "Onda", () => DespertarScene.OpenDevice(null) },
+    };
 
     public static string Known => Builders.Count == 0 ? "(none yet)" : string.Join(", ", Builders.Keys);
 

@@ -191,6 +191,20 @@ public static class DespertarScene
         });
     }
 
+    // Opens a device canvas as the player does, once the room has run its first frame: a click on the main device,
+    // then its panel's button; with no button, the click opens the generator canvases and launches the wave.
+    public static void OpenDevice(string button)
+    {
+        Host.Frame();
+        PlayerScript.CanMainDevice = button != null;
+        PlayerScript.CanGenerator = button == null;
+        Input.mousePosition = new Vector3(0, 6, 0);
+        Input.SetMouseButtonDown(0);
+        Host.Frame();
+        PlayerScript.CanMainDevice = PlayerScript.CanGenerator = false;
+        if (button != null) Host.Find("MainDevicePanel/" + button).GetComponent<Button>().onClick.Invoke();
+    }
+
     // A scene object of the room: its animator, its sound script with its source, a box collider.
     static Animator Thing<TSound>(string name, float x, float y, float w, float h) where TSound : AnimSoundScript
     {
