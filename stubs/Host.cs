@@ -53,7 +53,7 @@ public static class Host
     }
 
     // Replaces the scene: every object goes at once (no messages), then build() makes the new one with every
-    // field set, then Awake/OnEnable run on the active objects in creation order.
+    // field set, then Awake/OnEnable run on the active objects in creation order, then its first frame runs.
     public static void LoadScene(string name, Action build)
     {
         foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
@@ -72,6 +72,7 @@ public static class Host
                     if (c is MonoBehaviour mb && !mb.awoken && !mb.destroyed && g.activeInHierarchy) mb.Wake();
         }
         finally { loading = false; }
+        Frame();   // the scene's first frame: Start runs before any input reaches it, as in Unity
     }
 
     internal static void RequestScene(string name)
@@ -101,13 +102,13 @@ public static class Host
             Resume(Coroutine.Kind.EndOfFrame);
             for (int k = 0; k < toDestroy.Count; k++) DestroyNow(toDestroy[k]);   // OnDisable may destroy more
             toDestroy.Clear();
-            if (pendingScene is { } n) { pendingScene = null; LoadScene(n, SceneLoaders[n]); }
         }
         finally
         {
             inFrame = false;
             Input.EndFrame();
         }
+        if (pendingScene is { } n) { pendingScene = null; LoadScene(n, SceneLoaders[n]); }
     }
 
     // round(seconds / 0.02) frames, at least one.

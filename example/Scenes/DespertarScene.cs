@@ -191,11 +191,10 @@ public static class DespertarScene
         });
     }
 
-    // Opens a device canvas as the player does, once the room has run its first frame: a click on the main device,
-    // then its panel's button; with no button, the click opens the generator canvases and launches the wave.
+    // Opens a device canvas as the player does: a click on the main device, then its panel's button; with no
+    // button, the click opens the generator canvases and launches the wave.
     public static void OpenDevice(string button)
     {
-        Host.Frame();
         PlayerScript.CanMainDevice = button != null;
         PlayerScript.CanGenerator = button == null;
         Input.mousePosition = new Vector3(0, 6, 0);

@@ -47,6 +47,7 @@ public class Casilla : MonoBehaviour
         }
         else
         {
+            _Figura = -1;
             usado = false;
         }
     }
