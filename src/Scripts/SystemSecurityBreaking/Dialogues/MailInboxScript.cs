@@ -19,7 +19,7 @@ public class MailInboxScript : Manager {
         mails[rem] = i;
         unread.Add(rem);
         Transform mail = transform.FindChild(rem);
-        mail.GetComponentInChildren<Text>().text = _TextManager.GetTextMails("Mail_" + i, rem, "Subject");
+        mail.GetComponentInChildren<Text>(true).text = _TextManager.GetTextMails("Mail_" + i, rem, "Subject");
         mail.gameObject.SetActive(true);
     }
 
@@ -41,9 +41,9 @@ public class MailInboxScript : Manager {
         else if (rem == "Jack")
         {
             EventManager.JackBlowMailOpen = false;
-            Answers.transform.GetChild(0).GetComponentInChildren<Text>().text = _TextManager.GetTextMails(node, rem, "Polite");
-            Answers.transform.GetChild(1).GetComponentInChildren<Text>().text = _TextManager.GetTextMails(node, rem, "InPolite");
-            Answers.transform.GetChild(2).GetComponentInChildren<Text>().text = _TextManager.GetTextMails(node, rem, "NotReply");
+            Answers.transform.GetChild(0).GetComponentInChildren<Text>(true).text = _TextManager.GetTextMails(node, rem, "Polite");
+            Answers.transform.GetChild(1).GetComponentInChildren<Text>(true).text = _TextManager.GetTextMails(node, rem, "InPolite");
+            Answers.transform.GetChild(2).GetComponentInChildren<Text>(true).text = _TextManager.GetTextMails(node, rem, "NotReply");
             Answers.SetActive(true);
         }
     }
