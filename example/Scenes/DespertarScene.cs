@@ -195,6 +195,7 @@ public static class DespertarScene
     // button, the click opens the generator canvases and launches the wave.
     public static void OpenDevice(string button)
     {
+        ScannerMainDeviceTrigger.MainDeviceOpen = false;
         PlayerScript.CanMainDevice = button != null;
         PlayerScript.CanGenerator = button == null;
         Input.mousePosition = new Vector3(0, 6, 0);
@@ -202,6 +203,7 @@ public static class DespertarScene
         Host.Frame();
         PlayerScript.CanMainDevice = PlayerScript.CanGenerator = false;
         if (button != null) Host.Find("MainDevicePanel/" + button).GetComponent<Button>().onClick.Invoke();
+        Host.Frame();
     }
 
     // A scene object of the room: its animator, its sound script with its source, a box collider.

@@ -7,6 +7,7 @@ public class CanvasOndaScript : Manager{
     {
         gameObject.SetActive(false);
         Canvas2.SetActive(false);
+        ScannerMainDeviceTrigger.MainDeviceOpen = false;
 
         _EventManager.InterfaceModeOff();
     }
