@@ -9,7 +9,7 @@ public static class DespertarScene
 {
     public static void Build()
     {
-        var cam = Make.Obj("Main Camera", rect: false);
+        var cam = Make.Obj("MainCamera", rect: false);
         cam.tag = "MainCamera";
         Make.Add<Camera>(cam);
         Make.Add<CameraFilterPack_TV_VHS_Rewind>(cam).enabled = false;
