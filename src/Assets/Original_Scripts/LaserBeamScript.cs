@@ -319,6 +319,7 @@ public class LaserBeamScript : MonoBehaviour
         {
             LaserArray[size2].GetComponent<RectTransform>().rotation = new Quaternion(0, 0, 90, 180);
         }
+        Positions[size2] = Positions[size2 - 4];
         LaserArray[size2].transform.position = Positions[size2 - 4];
         LaserArray[size2].gameObject.SetActive(true);
 
