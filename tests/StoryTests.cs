@@ -66,9 +66,9 @@ public class StoryTests
     {
         var ev = Play.Room();
         ev.NextEvent("CheckDevices");
-        Play.Run("wait 5.1");
-        Assert.True(EventManager._CheckArmDevice);
-        EventManager._CheckArmDevice = false;
+        Play.Run("wait 5.1", "mouse 0 6", "click", "press MainDevicePanel/Brazo");
+        Assert.True(EventManager._CheckArmDevice && Play.Active("CanvasBrazo"));
+        EventManager._CheckArmDevice = false;   // the assembly solved (AssembleTests)
         Play.Run("wait 14");
         Assert.Equal("Encendido", State("MaquinaIzquierda"));
         Assert.Equal("Encendido", State("Brazo"));

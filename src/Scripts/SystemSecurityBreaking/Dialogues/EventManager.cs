@@ -483,6 +483,7 @@ public class EventManager : Manager {
         yield return new WaitWhile(() => _CheckArmDevice);
         yield return new WaitForSeconds(1);
         CanvasBrazo.SetActive(false);
+        ScannerMainDeviceTrigger.MainDeviceOpen = false;
         InterfaceModeOff();
         yield return new WaitForSeconds(3);
         Anim_MaquinaIzquierda.Play("Encendido");
@@ -502,6 +503,7 @@ public class EventManager : Manager {
         yield return new WaitWhile(() => _CheckLaserDevice);
         yield return new WaitForSeconds(5);
         CanvasLaser.SetActive(false);
+        ScannerMainDeviceTrigger.MainDeviceOpen = false;
         InterfaceModeOff();
         yield return new WaitForSeconds(3);
         Anim_MaquinaDerecha.Play("Encendido");
