@@ -5,22 +5,13 @@ using Xunit;
 
 public class AjedrezTests
 {
-    static void Load()
-    {
-        Host.Exceptions.Clear();
-        Host.QuitRequested = false;
-        Scenes.Load("Ajedrez");
-        Commands.Run("wait 0.02");   // the first frame: Start runs before the player can click
-    }
-
     [Fact]
     public void LegalsTrapWins()
     {
-        Load();
-        foreach (var line in new[] { "press Tablero/2,5", "press Tablero/4,4", "wait 3",
-                                     "press Tablero/3,2", "press Tablero/6,5", "wait 3",
-                                     "press Tablero/2,2", "press Tablero/4,3", "wait 5" })
-            Commands.Run(line);
+        Play.Load("Ajedrez");
+        Play.Run("press Tablero/2,5", "press Tablero/4,4", "wait 3",
+                 "press Tablero/3,2", "press Tablero/6,5", "wait 3",
+                 "press Tablero/2,2", "press Tablero/4,3", "wait 5");
         Assert.Equal("Alfil", Host.Find("Tablero/0,3").transform.GetChild(0).name);
         Assert.Equal("Rey", Host.Find("Tablero/6,4").transform.GetChild(0).name);
         Assert.True(Host.Find("WinPanel").activeSelf);
@@ -45,7 +36,7 @@ public class AjedrezTests
     [Fact]
     public void PiecesMoveByTheirRules()
     {
-        Load();
+        Play.Load("Ajedrez");
         var wrong = Rules.Where(r =>
         {
             var f = Host.Find($"Tablero/{r.i},{r.j}").GetComponentInChildren<Figura>();

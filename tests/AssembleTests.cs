@@ -10,22 +10,14 @@ public class AssembleTests
 
     static void Load()
     {
-        Host.Exceptions.Clear();
-        Host.Lines.Clear();
-        ScannerMainDeviceTrigger.MainDeviceOpen = false;
-        PlayerScript.ScannerMode = false;
+        Play.Load("Assemble");
         EventManager._CheckArmDevice = true;
-        Scenes.Load("Assemble");
-        Commands.Run("wait 0.02");
     }
 
     // What the piece's event triggers send while the player drags it to (x, y).
     static void Drag(string piece, float x, float y)
     {
-        Commands.Run($"call {C}{piece} OnBeginDrag");
-        Commands.Run($"mouse {x} {y}");
-        Commands.Run($"call {C}{piece} OnDrag");
-        Commands.Run($"call {C}{piece} OnEndDrag");
+        Play.Run($"call {C}{piece} OnBeginDrag", $"mouse {x} {y}", $"call {C}{piece} OnDrag", $"call {C}{piece} OnEndDrag");
     }
 
     static string Map() => Host.Find(C + "MapImage").GetComponent<Image>().sprite.name;

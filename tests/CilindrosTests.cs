@@ -12,9 +12,7 @@ public class CilindrosTests
     [Fact]
     public void EachButtonTurnsItsCylinders()
     {
-        Host.Exceptions.Clear();
-        Scenes.Load("Cilindros");
-        Commands.Run("wait 0.02");
+        Play.Load("Cilindros");
         var seen = new[] { Texts() }.Concat(new[] { "Up_0", "Down_1", "Up_2", "Down_3", "Down_0", "Up_1", "Down_2", "Up_3" }
             .Select(b => { Commands.Run("press " + b); return Texts(); }));
         // Down_1 wraps cylinder 2 from 7 to 0, Up_3 back from 0 to 7.

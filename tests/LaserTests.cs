@@ -9,37 +9,26 @@ public class LaserTests
     const string C = "CanvasLaser/";
     const string Cristal = "call " + C + "PanelFiguras/Cristal ";
 
-    static void Load()
-    {
-        Host.Exceptions.Clear();
-        LaserManager.win = PowerReceptor.win = DragCristal.win = false;
-        LaserBeamScript.StopLaser = PowerReceptor.StopPower = false;
-        DragCristal.itemBeingDragged = null;
-        ScannerMainDeviceTrigger.MainDeviceOpen = PlayerScript.ScannerMode = false;
-        Scenes.Load("Laser");
-    }
-
-    static void Run(params string[] lines) { foreach (var l in lines) Commands.Run(l); }
-    static void RightClick(float x, float y) => Run($"mouse {x} {y}", "click 1");
+    static void RightClick(float x, float y) => Play.Run($"mouse {x} {y}", "click 1");
     static float Power => Host.Find(C + "Receptor").GetComponent<PowerReceptor>().Power;
     static ReceptorLaser Mirror(string b) => Host.Find(C + "Bases/" + b).GetComponentInChildren<ReceptorLaser>();
-    static void DropCristal(float x, float y) => Run(Cristal + "OnBeginDrag", $"mouse {x} {y}", Cristal + "OnDrag", Cristal + "OnEndDrag");
+    static void DropCristal(float x, float y) => Play.Run(Cristal + "OnBeginDrag", $"mouse {x} {y}", Cristal + "OnDrag", Cristal + "OnEndDrag");
 
     [Fact]
     public void SolvingTheLevelWins()
     {
-        Load();
+        Play.Load("Laser");
         EventManager._CheckLaserDevice = true;
-        Run("wait 0.46");
+        Play.Run("wait 0.46");
         Assert.False(Host.Find(C + "Laser1/Lasers/0").activeSelf);
-        Run("wait 0.06");
+        Play.Run("wait 0.06");
         Assert.True(Host.Find(C + "Laser1/Lasers/0").activeSelf);
         RightClick(206, 54);
         RightClick(202, 52);
         DropCristal(206, 54);   // Base1 holds a mirror: the crystal goes back
         Assert.Equal(new Vector3(209, 56, 0), Host.Find(C + "PanelFiguras/Cristal").transform.position);
         DropCristal(202, 44);
-        Run("press " + C + "Rotate", "wait 1.5");
+        Play.Run("press " + C + "Rotate", "wait 1.5");
         Assert.Equal(100, Power);
         Assert.Equal("100%", Host.Find(C + "PowerBar/PowerText").GetComponent<Text>().text);
         Assert.True(LaserManager.win);
@@ -48,11 +37,11 @@ public class LaserTests
         var cristal = Mirror("Base6");
         RightClick(206, 54);
         var drag = "call " + C + "Bases/Base6/Cristal ";
-        Run("press " + C + "Rotate", drag + "OnBeginDrag", "mouse 206 44", drag + "OnDrag", drag + "OnEndDrag");
+        Play.Run("press " + C + "Rotate", drag + "OnBeginDrag", "mouse 206 44", drag + "OnDrag", drag + "OnEndDrag");
         Assert.Equal(3, Mirror("Base1").Look);
         Assert.Equal(3, cristal.Look);
         Assert.Equal(new Vector3(202, 44, 0), cristal.transform.position);
-        Run("press " + C + "Close");
+        Play.Run("press " + C + "Close");
         Assert.False(Host.Find("CanvasLaser").activeSelf);
         Assert.False(ScannerMainDeviceTrigger.MainDeviceOpen);
         Assert.Empty(Host.Exceptions);
@@ -73,11 +62,11 @@ public class LaserTests
     [Fact]
     public void MirrorsReflectByTheirRules()
     {
-        Load();
-        Run("wait 0.6");
+        Play.Load("Laser");
+        Play.Run("wait 0.6");
         RightClick(206, 54);   // Base1 sends Laser1 down to Base2, Base3
         DropCristal(202, 44);
-        Run("press " + C + "Rotate");   // the crystal sends Laser2 up to Base5; Base4 stays wrong: no win
+        Play.Run("press " + C + "Rotate");   // the crystal sends Laser2 up to Base5; Base4 stays wrong: no win
         Host.Lines.Clear();
         var m = Mirror("Base5");
         RightClick(202, 46);
@@ -104,10 +93,10 @@ public class LaserTests
     [Fact]
     public void PrismPassesHalfItsPowerOnItsSecondBeam()
     {
-        Load();
-        Run("wait 0.6");
+        Play.Load("Laser");
+        Play.Run("wait 0.6");
         RightClick(202, 52);   // Base4 sends Laser3 down onto the prism
-        Run("wait 0.1");
+        Play.Run("wait 0.1");
         var prism = Host.Find(C + "Prisma").transform.position;
         Assert.Equal(prism, Host.Find(C + "Laser3/Lasers/2").transform.position);
         Assert.Equal(prism, Host.Find(C + "Laser3/Lasers/6").transform.position);
@@ -118,20 +107,20 @@ public class LaserTests
     [Fact]
     public void ALostBeamTakesItsPowerAway()
     {
-        Load();
-        Run("wait 0.6");
+        Play.Load("Laser");
+        Play.Run("wait 0.6");
         Host.Lines.Clear();
         RightClick(206, 54);
-        Run("wait 0.2");
+        Play.Run("wait 0.2");
         Assert.Equal(30, Power);
         Assert.Contains("Audio CanvasLaser/Receptor: AciertoLaser", Host.Lines);
         Assert.Contains("Audio CanvasLaser/Receptor/Incremento: IncrementandoLaser", Host.Lines);
         RightClick(206, 54);
-        Run("wait 0.1");
+        Play.Run("wait 0.1");
         Assert.Equal(30, Power);
-        Run("wait 0.14");
+        Play.Run("wait 0.14");
         Assert.Equal(0, Power);
-        Run("press " + C + "Back");
+        Play.Run("press " + C + "Back");
         Assert.True(Host.Find("MainDevicePanel").activeSelf);
         Assert.False(Host.Find("CanvasLaser").activeSelf);
         Assert.Empty(Host.Exceptions);

@@ -6,20 +6,15 @@ public class OndaTests
 {
     static OndaSin Load()
     {
-        Host.Exceptions.Clear();
-        OndaSin.win = false;
+        Play.Load("Onda");
         EventManager._CheckGenerator = true;
-        ScannerMainDeviceTrigger.MainDeviceOpen = false;
-        Scenes.Load("Onda");
-        Commands.Run("wait 0.02");   // OndaSin's Start
         return Host.Find("CanvasGenerator2").GetComponent<OndaSin>();
     }
 
     // Amplitude 3.7 -> 1.6 and pulse 100.025 -> 99.825 with the keys.
     static void ReachTarget()
     {
-        foreach (var line in new[] { "axis Vertical -1", "wait 0.4", "axis Vertical 0", "axis Horizontal -1", "wait 0.38", "axis Horizontal 0" })
-            Commands.Run(line);
+        Play.Run("axis Vertical -1", "wait 0.4", "axis Vertical 0", "axis Horizontal -1", "wait 0.38", "axis Horizontal 0");
     }
 
     static float Fill => Host.Find("CanvasGenerator/EnergySupply").GetComponent<UnityEngine.UI.Image>().fillAmount;
@@ -46,7 +41,7 @@ public class OndaTests
         Load();
         ReachTarget();
         Commands.Run("wait 1");
-        foreach (var line in new[] { "axis Vertical 1", "wait 0.04", "axis Vertical 0" }) Commands.Run(line);
+        Play.Run("axis Vertical 1", "wait 0.04", "axis Vertical 0");
         float fill = Fill;
         Commands.Run("wait 2");
         Assert.InRange(fill, 0.1f, 0.9f);

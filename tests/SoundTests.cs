@@ -5,22 +5,10 @@ using Xunit;
 
 public class SoundTests
 {
-    static void Load()
-    {
-        Host.Exceptions.Clear();
-        Host.QuitRequested = false;
-        Scenes.Load("Despertar");
-        Commands.Run("wait 0.02");
-    }
-
     [Fact]
     public void SceneSourcesAndClipsReachTheirStatics()
     {
-        SoundManager._AmbientMusic = SoundManager._IntroMusicCanal1 = SoundManager._IntroMusicCanal2 = null;
-        OndaSin._Canal = OndaSin._Canal2 = OndaSin._Canal3 = AssembleManager.MyAudio = AnimDevicesSoundScript.Canal = null;
-        OndaSin._SoundGirarBoton = PowerReceptor._SoundAciertoLaser = ReceptorLaser.FiguraMover = AssembleManager._SoundFallo = null;
-        CatAudioAnim._SoundScannerIdle = MattAudioAnim._SoundSillaGirar = LucesAnimSound.Luces = LaserFondoSound._LaserFondoSound = null;
-        Load();
+        Play.Load("Despertar");
         var statics = new[] { SoundManager._AmbientMusic, SoundManager._IntroMusicCanal1, SoundManager._IntroMusicCanal2,
             OndaSin._Canal, OndaSin._Canal2, OndaSin._Canal3, AssembleManager.MyAudio, AnimDevicesSoundScript.Canal };
         var names = "AmbientMusic IntroMusicCanal1 IntroMusicCanal2 OndaCanal1 OndaCanal2 OndaCanal3 AssembleCanal DevicesCanal";
@@ -50,8 +38,8 @@ public class SoundTests
     [Fact]
     public void AnimationEventsPlayTheirClips()
     {
+        Play.Load("Despertar");
         PlayerScript.CanScann = true;
-        Load();
         var wrong = Events.Where(e =>
         {
             int n = Host.Lines.Count;
@@ -70,7 +58,7 @@ public class SoundTests
     [Fact]
     public void MegaGlitchSoundIsOne()
     {
-        Load();
+        Play.Load("Despertar");
         var first = Host.Find("MegaGlitch").GetComponent<MegaGlitchSound>();
         var second = new GameObject("MegaGlitch2").AddComponent<MegaGlitchSound>();
         Commands.Run("wait 0.02");
@@ -83,7 +71,7 @@ public class SoundTests
     [Fact]
     public void SubtitleShowsForItsSecondsThenFades()
     {
-        Load();
+        Play.Load("Despertar");
         Host.Find("Subtitles").GetComponent<SubtitleManager>().ShowText("Hola", 1);
         var anim = Host.Find("Subtitles/Subtitle").GetComponent<Animator>();
         Assert.Equal("Hola", anim.GetComponent<UnityEngine.UI.Text>().text);
