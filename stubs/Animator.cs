@@ -21,5 +21,4 @@ public class Animator : Behaviour
     }
 
     public void SetBool(string name, bool value) => bools[name] = value;
-    public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 }

@@ -14,13 +14,11 @@ public static class Application
 public static class Time
 {
     public static float deltaTime => Host.FixedStep;
-    public static float time => (float)Host.now;
 }
 
 public static class Debug
 {
     public static void Log(object message) => Host.Print("Log: " + Host.OneLine(message));
-    public static void LogWarning(object message) => Host.Print("Warning: " + Host.OneLine(message));
     public static void LogError(object message) => Host.Print("Error: " + Host.OneLine(message));
     public static void DrawLine(Vector3 start, Vector3 end) { }   // an editor gizmo: nothing to show
 }

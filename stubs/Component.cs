@@ -13,8 +13,6 @@ public class Component : Object
     public T GetComponent<T>() => go.GetComponent<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
     public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-    public void SendMessage(string methodName) => go.SendMessage(methodName);
-    public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 }
 
 public class Behaviour : Component

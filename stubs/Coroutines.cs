@@ -7,19 +7,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public class YieldInstruction { }
+public sealed class WaitForSeconds(float seconds) { internal readonly float seconds = seconds; }
 
-public sealed class WaitForSeconds(float seconds) : YieldInstruction { internal readonly float seconds = seconds; }
-
-public sealed class WaitForFixedUpdate : YieldInstruction { }
-public sealed class WaitForEndOfFrame : YieldInstruction { }
+public sealed class WaitForFixedUpdate { }
+public sealed class WaitForEndOfFrame { }
 
 // Unity's CustomYieldInstruction is also an IEnumerator; here the host asks keepWaiting directly.
 public abstract class CustomYieldInstruction { public abstract bool keepWaiting { get; } }
 public sealed class WaitWhile(Func<bool> predicate) : CustomYieldInstruction { public override bool keepWaiting => predicate(); }
 public sealed class WaitUntil(Func<bool> predicate) : CustomYieldInstruction { public override bool keepWaiting => !predicate(); }
 
-public sealed class Coroutine : YieldInstruction
+public sealed class Coroutine
 {
     internal enum Kind { Frame, Seconds, Custom, Other, Fixed, EndOfFrame }
 

@@ -18,15 +18,13 @@ public static class Host
     static readonly List<Object> toDestroy = new List<Object>();
     internal static bool building, loading, inFrame, endOfFrame;
     internal static int frame;          // the running frame, or the last one between frames
-    internal static double now;         // Time.time
+    internal static double now;         // the game's time, in seconds
     static string pendingScene;
 
     public static readonly Dictionary<string, Action> SceneLoaders = new Dictionary<string, Action>();
     public static bool QuitRequested;
     public static readonly List<string> Lines = new List<string>();
     public static readonly List<Exception> Exceptions = new List<Exception>();   // game exceptions, logged as Unity does
-
-    public static IEnumerable<GameObject> Roots => roots.ToArray();
 
     // One line for the player's eyes and ears: to the console and to Lines.
     public static void Print(string line)
@@ -100,7 +98,7 @@ public static class Host
             RunInvokes();
             endOfFrame = true;
             Resume(Coroutine.Kind.EndOfFrame);
-            for (int k = 0; k < toDestroy.Count; k++) DestroyNow(toDestroy[k]);   // OnDisable may destroy more
+            for (int k = 0; k < toDestroy.Count; k++) DestroyNow(toDestroy[k]);
             toDestroy.Clear();
         }
         finally
@@ -155,7 +153,7 @@ public static class Host
     internal static void ActivationChanged(GameObject g, bool on) { if (!building) Cascade(g, on); }
 
     // Activation: first Awake (or OnEnable again) on the object and its active children, parent first.
-    // Deactivation: OnDisable, and the coroutines of every behaviour there stop (Unity).
+    // Deactivation: the coroutines of every behaviour there stop (Unity).
     static void Cascade(GameObject g, bool on)
     {
         if (on && !g.activeInHierarchy) return;

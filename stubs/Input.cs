@@ -5,7 +5,7 @@ namespace UnityEngine;
 
 public enum KeyCode
 {
-    None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+    Tab = 9, Return = 13, Escape = 27, Space = 32,
     Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
     A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
     UpArrow = 273, DownArrow, RightArrow, LeftArrow,
@@ -16,7 +16,7 @@ public enum KeyCode
 public static class Input
 {
     static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-    static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>(), buttonsHeld = new HashSet<int>();
+    static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>();
     static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
     public static Vector3 mousePosition { get; set; }
@@ -26,12 +26,11 @@ public static class Input
     public static bool anyKeyDown => keysDown.Count > 0 || buttonsDown.Count > 0;
     public static bool GetMouseButtonDown(int button) => buttonsDown.Contains(button);
     public static bool GetMouseButtonUp(int button) => buttonsUp.Contains(button);
-    public static bool GetMouseButton(int button) => buttonsHeld.Contains(button);
     public static float GetAxisRaw(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
 
     public static void SetKeyDown(KeyCode key) => keysDown.Add(key);
-    public static void SetMouseButtonDown(int button) { buttonsDown.Add(button); buttonsHeld.Add(button); }
-    public static void SetMouseButtonUp(int button) { buttonsUp.Add(button); buttonsHeld.Remove(button); }
+    public static void SetMouseButtonDown(int button) { buttonsDown.Add(button); }
+    public static void SetMouseButtonUp(int button) { buttonsUp.Add(button); }
     public static void SetAxisRaw(string axisName, float value) => axes[axisName] = value;
 
     internal static void EndFrame() { keysDown.Clear(); buttonsDown.Clear(); buttonsUp.Clear(); }
@@ -39,7 +38,6 @@ public static class Input
     internal static void Reset()
     {
         EndFrame();
-        buttonsHeld.Clear();
         axes.Clear();
         mousePosition = Vector3.zero;
     }

@@ -23,7 +23,6 @@ public struct Vector2
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
     public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
     public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator *(float d, Vector2 a) => a * d;
     public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
     // Approximate, as Unity: equal when the difference's squared length is under 1e-10.
     public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
@@ -43,22 +42,15 @@ public struct Vector3
 
     public static Vector3 zero => new Vector3(0, 0, 0);
     public static Vector3 one => new Vector3(1, 1, 1);
-    public static Vector3 up => new Vector3(0, 1, 0);
-    public static Vector3 right => new Vector3(1, 0, 0);
 
     public float sqrMagnitude => x * x + y * y + z * z;
     public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-    public Vector3 normalized { get { var v = this; v.Normalize(); return v; } }
     public void Normalize() { float m = magnitude; this = m > 1e-5f ? this / m : zero; }
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-    public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
-    public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
     public override bool Equals(object o) => o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
     public override int GetHashCode() => HashCode.Combine(x, y, z);
@@ -78,12 +70,6 @@ public struct Quaternion
         a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
         a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
         a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-
-    public static Vector3 operator *(Quaternion q, Vector3 v)
-    {
-        var r = q * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-q.x, -q.y, -q.z, q.w);
-        return new Vector3(r.x, r.y, r.z);
-    }
 
     public static Quaternion Inverse(Quaternion q)
     {
@@ -124,9 +110,7 @@ public static class Mathf
     public const float PI = (float)Math.PI;
     public const float Rad2Deg = 180f / PI;
     public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int i) => Math.Abs(i);
     public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-    public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 }
@@ -134,7 +118,6 @@ public static class Mathf
 public static class Random
 {
     static System.Random rng = new System.Random();
-    public static void InitState(int seed) => rng = new System.Random(seed);
     // min inclusive, max exclusive; min when max <= min (Unity).
     public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
     public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
@@ -144,15 +127,8 @@ public struct Color
 {
     public float r, g, b, a;
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-    public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
     public static Color white => new Color(1, 1, 1, 1);
 
-    // Approximate, as Unity.
-    public static bool operator ==(Color x, Color y) =>
-        (x.r - y.r) * (x.r - y.r) + (x.g - y.g) * (x.g - y.g) + (x.b - y.b) * (x.b - y.b) + (x.a - y.a) * (x.a - y.a) < 1e-10f;
-    public static bool operator !=(Color x, Color y) => !(x == y);
-    public override bool Equals(object o) => o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-    public override int GetHashCode() => HashCode.Combine(r, g, b, a);
     public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }

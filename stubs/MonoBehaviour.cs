@@ -22,7 +22,7 @@ public class MonoBehaviour : Behaviour
 
     internal override void Toggled(bool running)
     {
-        if (awoken) Msg.Send(this, running ? "OnEnable" : "OnDisable");
+        if (awoken && running) Msg.Send(this, "OnEnable");
     }
 
     public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
@@ -46,7 +46,6 @@ public class MonoBehaviour : Behaviour
         Host.AddInvoke(this, methodName, time, repeatRate);
     }
 
-    public void CancelInvoke() => Host.CancelInvokes(this, null);
     public void CancelInvoke(string methodName) => Host.CancelInvokes(this, methodName);
 }
 

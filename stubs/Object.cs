@@ -26,6 +26,5 @@ public class Object
 [AttributeUsage(AttributeTargets.Field)]
 public class HeaderAttribute : Attribute
 {
-    public readonly string header;
-    public HeaderAttribute(string header) { this.header = header; }
+    public HeaderAttribute(string header) { }
 }

@@ -8,9 +8,6 @@ namespace UnityEngine;
 public struct RaycastHit2D
 {
     public Collider2D collider;
-    public Vector2 point;
-    public float distance;
-    public static implicit operator bool(RaycastHit2D hit) => hit.collider;
 }
 
 public class Collider2D : Behaviour { }
@@ -50,8 +47,7 @@ public static class Physics2D
             }
         }
         if (best is null) return default;
-        float t = pick ? 0 : bestKey;
-        return new RaycastHit2D { collider = best, point = origin + d * t, distance = t };
+        return new RaycastHit2D { collider = best };
     }
 
     static bool Hit(Vector2 o, Vector2 d, Vector2 min, Vector2 max, out float entry)
