@@ -5,6 +5,12 @@ using UnityEngine;
 
 static class Play
 {
+    public const string Dialogue = "DialoguePanel/Marco/Dialogue", ScannerButton = "Interfaz/ClarisseUI/ScannerButtonPanel/ScannerButton";
+    public const string ScannerText = "Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel/Marco/ScannerText";
+
+    // Matt's line n in the chosen language.
+    public static string Doctor(object n) => Manager._TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + n);
+
     // Loads a scene as a new run of the game would: every static of the game's scripts back to its start value.
     public static void Load(string scene)
     {

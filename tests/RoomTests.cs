@@ -5,10 +5,6 @@ using Xunit;
 
 public class RoomTests
 {
-    const string Dialogue = "DialoguePanel/Marco/Dialogue", ScannerText = "Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel/Marco/ScannerText";
-    const string ScannerButton = "Interfaz/ClarisseUI/ScannerButtonPanel/ScannerButton";
-
-    static string Doctor(int n) => Manager._TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + n);
 
     [Fact]
     public void IntroShowsHelpAndTheLanguages()
@@ -35,7 +31,7 @@ public class RoomTests
         Assert.Equal("Panel_Out", Host.Find("Interfaz/IA").GetComponent<Animator>().CurrentState);
         Assert.True(SoundManager._AmbientMusic.isPlaying);
         Play.Run("call Matt AnimationEnd", "wait 0.5");
-        Assert.Equal("¿Hola? ¿Me oyes? Bien.", Play.Text(Dialogue));
+        Assert.Equal("¿Hola? ¿Me oyes? Bien.", Play.Text(Play.Dialogue));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -45,16 +41,16 @@ public class RoomTests
         Play.Room();
         var matt = Host.Find("Matt").GetComponent<Animator>();
         Play.Run("wait 1", "mouse 50 50");
-        Assert.Equal("", Play.Text(Dialogue));
+        Assert.Equal("", Play.Text(Play.Dialogue));
         Play.Run("call Matt AnimationEnd", "wait 0.5");
-        Assert.Equal(Doctor(1), Play.Text(Dialogue));
+        Assert.Equal(Play.Doctor(1), Play.Text(Play.Dialogue));
         Assert.Equal("Sentado_Hablar", matt.CurrentState);
-        Play.Until(() => Play.Text(Dialogue) == Doctor(2));
+        Play.Until(() => Play.Text(Play.Dialogue) == Play.Doctor(2));
         Play.Until(() => matt.CurrentState == "Sentado_Levantarse");
         Play.Run("click", "wait 2", "click", "wait 2");
-        Assert.Equal("", Play.Text(Dialogue));
+        Assert.Equal("", Play.Text(Play.Dialogue));
         Play.Run("call Matt AnimationEnd", "wait 0.5");
-        Assert.Equal(Doctor(4), Play.Text(Dialogue));
+        Assert.Equal(Play.Doctor(4), Play.Text(Play.Dialogue));
         Assert.Equal("DePie_Hablar", matt.CurrentState);
         Assert.Empty(Host.Exceptions);
     }
@@ -67,18 +63,18 @@ public class RoomTests
         Assert.False(PlayerScript.ScannerMode);
         ev.NextEvent("ScannMatt");
         Play.Run("wait 0.1");
-        Assert.True(Play.Active(ScannerButton));
-        Play.Run("press " + ScannerButton, "mouse 0 0", "click");
+        Assert.True(Play.Active(Play.ScannerButton));
+        Play.Run("press " + Play.ScannerButton, "mouse 0 0", "click");
         Assert.True(PlayerScript.ScannerMode && Play.Active("Interfaz/ClarisseUI/PanelScanner") && !Cursor.visible);
         Assert.True(Camera.main.GetComponent<EdgeFilterScript>().enabled);
         for (int line = 0; line <= 3; line++)
         {
-            Assert.Equal(Manager._TextManager.GetTextScannerDescription("Matt", "Line_" + line), Play.Text(ScannerText));
+            Assert.Equal(Manager._TextManager.GetTextScannerDescription("Matt", "Line_" + line), Play.Text(Play.ScannerText));
             Play.Run("click", "wait 0.3");
         }
         Play.Run("wait 3");
         Assert.False(PlayerScript.ScannerMode);
-        Play.Until(() => Play.Text(Dialogue) == Doctor(31));
+        Play.Until(() => Play.Text(Play.Dialogue) == Play.Doctor(31));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -95,13 +91,13 @@ public class RoomTests
     public void FirstScanShowsTheObjectAndFilesItThenSecondScan()
     {
         var ev = Devices();
-        Play.Run("press " + ScannerButton, "mouse -4 -2", "click");
-        Assert.Equal(Manager._TextManager.GetTextScannerDescription("Cat"), Play.Text(ScannerText));
+        Play.Run("press " + Play.ScannerButton, "mouse -4 -2", "click");
+        Assert.Equal(Manager._TextManager.GetTextScannerDescription("Cat"), Play.Text(Play.ScannerText));
         Assert.True(Play.Active("Interfaz/ClarisseUI/ScannedFiles/List/Cat"));
-        Play.Run("press " + ScannerButton);
+        Play.Run("press " + Play.ScannerButton);
         Assert.True(PlayerScript.ScannerMode);
         Play.Run("click", "wait 0.3", "click");
-        Assert.Equal(Manager._TextManager.GetTextScannerDescription("Second_Scan"), Play.Text(ScannerText));
+        Assert.Equal(Manager._TextManager.GetTextScannerDescription("Second_Scan"), Play.Text(Play.ScannerText));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -110,12 +106,12 @@ public class RoomTests
     {
         var ev = Devices();
         ev.ObjectInformation("Bateria");
-        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "No_Scan"), Play.Text(ScannerText));
+        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "No_Scan"), Play.Text(Play.ScannerText));
         Play.Run("click", "wait 0.5");
         Host.Find("CanvasClarisseInformation").SetActive(false);
         EventManager.InfoBateria = true;
         ev.ObjectInformation("Bateria");
-        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "Si_Scan"), Play.Text(ScannerText));
+        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "Si_Scan"), Play.Text(Play.ScannerText));
         Assert.True(Play.Active("CanvasClarisseInformation"));
         Assert.Empty(Host.Exceptions);
     }

@@ -5,10 +5,7 @@ using Xunit;
 
 public class StoryTests
 {
-    const string Dialogue = "DialoguePanel/Marco/Dialogue", ScannerText = "Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel/Marco/ScannerText";
-    const string ScannerButton = "Interfaz/ClarisseUI/ScannerButtonPanel/ScannerButton", Mails = "Interfaz/ClarisseUI/MailsCount";
-
-    static string Doctor(string n) => Manager._TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + n);
+    const string Mails = "Interfaz/ClarisseUI/MailsCount";
     static string State(string path) => Host.Find(path).GetComponent<Animator>().CurrentState;
 
     // The computer's part up to the PC closed: Alice's mail and the news read.
@@ -35,7 +32,7 @@ public class StoryTests
     public void ReadingTheMailAndTheNewsThenClosingThePcLetsTheDialogueGoOn()
     {
         ReadMailAndNews();
-        Play.Until(() => Play.Text(Dialogue) == Doctor("38"));
+        Play.Until(() => Play.Text(Play.Dialogue) == Play.Doctor("38"));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -45,12 +42,12 @@ public class StoryTests
         ReadMailAndNews();
         ScannerButtonPanel.LaunchButton();
         Play.Until(() => EventManager.ScanMainDevice && PlayerScript.CanScann);
-        Play.Run("press " + ScannerButton, "mouse 0 6", "click");
+        Play.Run("press " + Play.ScannerButton, "mouse 0 6", "click");
         Assert.True(Play.Active("MainDevicePanel"));
         string[] parts = { null, null, "BrazoHighlight", "LaserHighlight", "GeneradorHighlight" };
         for (int line = 0; line < 5; line++)
         {
-            Assert.Equal(Manager._TextManager.GetTextScannerDescription("MaquinaCentral", "Line_" + line), Play.Text(ScannerText));
+            Assert.Equal(Manager._TextManager.GetTextScannerDescription("MaquinaCentral", "Line_" + line), Play.Text(Play.ScannerText));
             if (parts[line] != null) Assert.True(Play.Active("MaquinaCentral/" + parts[line]));
             Play.Run("click", "wait 0.3");
             if (parts[line] != null) Assert.False(Play.Active("MaquinaCentral/" + parts[line]));
@@ -108,11 +105,11 @@ public class StoryTests
         Play.Run("press Monitor", "press PC/PcPanel/Inbox/Jack", "wait 0.1");
         foreach (var n in new[] { "59", "60", "61" })
         {
-            Assert.Equal(Doctor(n), Play.Text(ScannerText));
+            Assert.Equal(Play.Doctor(n), Play.Text(Play.ScannerText));
             Play.Run("click", "wait 0.3");
         }
         Play.Run("wait 0.5", "press PC/PcPanel/Mail/Answers/" + answer, "wait 0.1");
-        Assert.Equal(Doctor(line), Play.Text(ScannerText));
+        Assert.Equal(Play.Doctor(line), Play.Text(Play.ScannerText));
         Assert.Empty(Host.Exceptions);
     }
 
@@ -137,12 +134,12 @@ public class StoryTests
     {
         var ev = Play.Room();
         ev.LaunchSystemPopUp("x");
-        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "System.Error"), Play.Text(ScannerText));
+        Assert.Equal(Manager._TextManager.GetTextDialogues("Tutorial", "System", "System.Error"), Play.Text(Play.ScannerText));
         Assert.True(Host.Find("Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel").activeSelf);
         Play.Run("mouse 50 50", "click", "wait 0.3");
         Assert.False(Host.Find("Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel").activeSelf);
         ev.LaunchDisobey();
-        Assert.Equal(Doctor("52"), Play.Text(ScannerText));
+        Assert.Equal(Play.Doctor("52"), Play.Text(Play.ScannerText));
         Assert.Equal(ev.CuadroMattDialogue, ev.ClarisseInterfaceImage.sprite);
         ev.switchImageToClarisse();
         Assert.Equal(ev.CuadroClarisseDialogue, ev.ClarisseInterfaceImage.sprite);
