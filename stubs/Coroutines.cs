@@ -23,7 +23,7 @@ public sealed class Coroutine
 
     internal readonly MonoBehaviour owner;
     internal readonly IEnumerator routine;
-    internal readonly string method;        // the iterator method's name, for StopCoroutine(string)
+    internal string method;                 // the method's name when started by name, for StopCoroutine(string)
     readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
     internal bool done;                     // finished or stopped
     internal Kind kind;
@@ -35,7 +35,6 @@ public sealed class Coroutine
     {
         this.owner = owner;
         this.routine = routine;
-        method = Host.Clean(routine.GetType().Name);
         stack.Push(routine);
     }
 

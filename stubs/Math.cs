@@ -113,6 +113,8 @@ public static class Mathf
     public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+    // The shortest turn from one angle to another, in -180..180 degrees.
+    public static float DeltaAngle(float current, float target) => (float)(((target - current) % 360 + 540) % 360 - 180);
 }
 
 public static class Random

@@ -26,10 +26,16 @@ public class MonoBehaviour : Behaviour
     }
 
     public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine);
+    public Coroutine StartCoroutine(string methodName)
+    {
+        var c = StartCoroutine((IEnumerator)Msg.Call(this, Msg.Find(GetType(), methodName, false), null));
+        if (c != null) c.method = methodName;
+        return c;
+    }
 
     public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
     public void StopCoroutine(IEnumerator routine) => Stop(c => ReferenceEquals(c.routine, routine));
-    // Stops this behaviour's running coroutines whose iterator method has that name.
+    // Stops this behaviour's running coroutines started by that name (Unity: not those started from an IEnumerator).
     public void StopCoroutine(string methodName) => Stop(c => c.method == methodName);
     public void StopAllCoroutines() => Stop(c => true);
 
@@ -46,6 +52,7 @@ public class MonoBehaviour : Behaviour
         Host.AddInvoke(this, methodName, time, repeatRate);
     }
 
+    public void CancelInvoke() => Host.CancelInvokes(this, null);
     public void CancelInvoke(string methodName) => Host.CancelInvokes(this, methodName);
 }
 

@@ -19,6 +19,22 @@ public class AjedrezTests
         Assert.Empty(Host.Exceptions);
     }
 
+    [Fact]
+    public void OnlyALegalMoveCountsAndTheTurnComesBack()
+    {
+        // A refused try on the winning square marks nothing: the legal move after it loses.
+        Play.Load("Ajedrez");
+        Play.Run("press Tablero/2,5", "press Tablero/4,4", "wait 3", "press Tablero/3,2", "press Tablero/6,5", "wait 3",
+                 "press Tablero/0,0", "press Tablero/4,3", "press Tablero/0,1", "wait 5");
+        Assert.False(Host.Find("WinPanel").activeSelf);
+        Assert.True(Host.Find("LosePanel").activeSelf);
+        // The AI's move from the square its king has left is refused, and the player moves again.
+        Play.Load("Ajedrez");
+        Play.Run("press Tablero/3,2", "press Tablero/6,5", "wait 3", "press Tablero/1,0", "press Tablero/2,0", "wait 3", "press Tablero/1,1");
+        Assert.Equal("Log: Figura Seleccionada", Host.Lines[^1]);
+        Assert.Empty(Host.Exceptions);
+    }
+
     // piece, from, to, allowed: for each piece a legal move, an illegal one, a blocked path, its own colour.
     static readonly (string piece, int i, int j, int k, int h, bool ok)[] Rules =
     {

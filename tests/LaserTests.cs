@@ -73,6 +73,10 @@ public class LaserTests
         Assert.Equal(3, m.Look);
         Assert.Equal(90, m.transform.eulerAngles.z, 3);
         Assert.Contains("Audio CanvasLaser/Bases/Base5/Espejo: FiguraRotacion3", Host.Lines);
+        m.Look = 0;
+        Play.Run("call " + C + "Bases/Base5/Espejo Start");   // a mirror that starts at Look 0 starts upright and turns
+        RightClick(202, 46);
+        Assert.Equal(270, m.transform.eulerAngles.z, 3);
         foreach (var r in Rules)
         {
             var mirror = Mirror(r.b);
@@ -101,6 +105,16 @@ public class LaserTests
         Assert.Equal(prism, Host.Find(C + "Laser3/Lasers/2").transform.position);
         Assert.Equal(prism, Host.Find(C + "Laser3/Lasers/6").transform.position);
         Assert.Equal(20, Power);   // 40 / 2, through the second beam (1, -1) only
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ABeamStraightOntoTheReceptorGivesItsOwnPower()
+    {
+        Play.Load("Laser");
+        Host.Find(C + "Receptor").transform.position = new Vector3(203, 54, 0);   // on Laser1's way, before Base1
+        Play.Run("wait 0.7");
+        Assert.Equal(30, Power);
         Assert.Empty(Host.Exceptions);
     }
 

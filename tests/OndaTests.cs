@@ -48,13 +48,17 @@ public class OndaTests
         Assert.Equal(fill, Fill);
         Assert.False(OndaSin._Canal2.isPlaying);
         Assert.True(EventManager._CheckGenerator);
+        Play.Run("axis Vertical -1", "wait 0.04", "axis Vertical 0", "wait 0.5");   // back on the target: the charge resumes
+        Assert.True(OndaSin._Canal2.isPlaying);
+        Assert.Single(Host.Lines, l => l == "Audio Audio/OndaCanal2: BarraCarga");
+        Assert.True(Fill > fill);
     }
 
-    // Held on the knob, the pointer goes round it 5 degrees a frame (knob angle from, to): one step each frame.
-    static void Turn(string knob, int from, int to)
+    // Held on the knob, the pointer goes round it 5 degrees a frame (knob angle from, to, step): one step each frame.
+    static void Turn(string knob, int from, int to, int step)
     {
         Vector3 c = Host.Find("CanvasGenerator/" + knob).transform.position;
-        for (int z = from; z != to; z += from < to ? 5 : -5)
+        for (int z = from; z != to; z = (z + step + 360) % 360)
         {
             float a = (z - 90) * Mathf.PI / 180;
             Input.mousePosition = c + new Vector3((float)System.Math.Cos(a), (float)System.Math.Sin(a), 0) * 0.9f;
@@ -69,15 +73,17 @@ public class OndaTests
     public void KnobsTurnWithinTheirClamps()
     {
         var onda = Load();
-        Turn("Ancho", 355, 5);
+        Turn("Ancho", 355, 5, -5);
         Assert.Equal(99.7f, onda.Pulse);
         Assert.Equal(3.7f, onda.Amplitude);
-        Turn("Alto", 5, 355);
+        Turn("Alto", 5, 355, 5);
         Assert.Equal(3.8f, onda.Amplitude);
         Assert.Equal(99.7f, onda.Pulse);
         Input.mousePosition = new Vector3(302, -2, 0);   // released: moving on the knob turns nothing
         Host.Frame();
         Assert.Equal(350, Host.Find("CanvasGenerator/Alto").transform.eulerAngles.z, 1);
+        Turn("Ancho", 340, 20, 5);   // one step down (from Alto's 350), then up through 0
+        Assert.Equal(99.77f, onda.Pulse, 3);
         Assert.Empty(Host.Exceptions);
     }
 }

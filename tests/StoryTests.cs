@@ -59,13 +59,14 @@ public class StoryTests
     }
 
     // The devices' part: the arm solved, the blackout, the generator's wave solved, Jack's mail in.
-    static EventManager ArmThenGenerator()
+    static EventManager ArmThenGenerator(bool laserToo = false)
     {
         var ev = Play.Room();
         ev.NextEvent("CheckDevices");
         Play.Run("wait 5.1", "mouse 0 6", "click", "press MainDevicePanel/Brazo");
         Assert.True(EventManager._CheckArmDevice && Play.Active("CanvasBrazo"));
         EventManager._CheckArmDevice = false;   // the assembly solved (AssembleTests)
+        if (laserToo) EventManager._CheckLaserDevice = false;   // and the laser at once
         Play.Run("wait 14");
         Assert.Equal("Encendido", State("MaquinaIzquierda"));
         Assert.Equal("Encendido", State("Brazo"));
@@ -95,6 +96,28 @@ public class StoryTests
         Assert.Empty(Host.Exceptions);
     }
 
+    [Fact]
+    public void BothDevicesSolvedTogetherBringOneBlackoutBeforeTheDayEnds()
+    {
+        ArmThenGenerator(laserToo: true);
+        Assert.Single(Host.Lines, l => l == "Audio SoundManager: Apagon");
+        Assert.DoesNotContain($"Text {Play.Dialogue}: {Play.Doctor("64")}", Host.Lines);   // the day's end waits for it
+        Play.Until(() => EventManager._NextDay, 400);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    // Jack's mail opened and his lines read: his answers wait.
+    static void ReadJacksMail()
+    {
+        Play.Run("press Monitor", "press PC/PcPanel/Inbox/Jack", "wait 0.1");
+        foreach (var n in new[] { "59", "60", "61" })
+        {
+            Assert.Equal(Play.Doctor(n), Play.Text(Play.ScannerText));
+            Play.Run("click", "wait 0.3");
+        }
+        Play.Run("wait 0.5");
+    }
+
     [Theory]
     [InlineData("Polite", "62")]
     [InlineData("InPolite", "63")]
@@ -102,13 +125,11 @@ public class StoryTests
     public void JacksMailIsAnsweredOrNot(string answer, string line)
     {
         ArmThenGenerator();
-        Play.Run("press Monitor", "press PC/PcPanel/Inbox/Jack", "wait 0.1");
-        foreach (var n in new[] { "59", "60", "61" })
-        {
-            Assert.Equal(Play.Doctor(n), Play.Text(Play.ScannerText));
-            Play.Run("click", "wait 0.3");
-        }
-        Play.Run("wait 0.5", "press PC/PcPanel/Mail/Answers/" + answer, "wait 0.1");
+        ReadJacksMail();
+        Play.Run("press PC/PcPanel/Mail/Answers/" + answer, "wait 0.1");
+        Assert.Equal(Play.Doctor(line), Play.Text(Play.ScannerText));
+        string other = answer == "Polite" ? "InPolite" : "Polite";   // answered once: another answer says nothing
+        Play.Run("click", "wait 0.3", "press PC/PcPanel/Inbox/Jack", "press PC/PcPanel/Mail/Answers/" + other, "wait 0.1");
         Assert.Equal(Play.Doctor(line), Play.Text(Play.ScannerText));
         Assert.Empty(Host.Exceptions);
     }
@@ -117,9 +138,13 @@ public class StoryTests
     public void AfterBothDevicesTheNextDayEndsOnTheTitle()
     {
         ArmThenGenerator();
+        ReadJacksMail();
         EventManager._CheckLaserDevice = false;
         Play.Until(() => EventManager._NextDay, 400);
         Assert.Equal("ActivarPanelOscuro", State("Luces"));
+        EventManager.JackBlowNotReply = false;   // Jack left unanswered until the day's end: no more of his lines
+        Play.Run("wait 1");
+        Assert.NotEqual(Play.Doctor("63_2"), Play.Text(Play.ScannerText));
         Play.Run("call Interfaz/ClarisseUI/ScannerButtonPanel OnPointerEnter", "wait 1");
         Assert.Equal("FinalMusic", SoundManager._IntroMusicCanal2.clip.name);
         Play.Run("wait 34");
@@ -138,8 +163,15 @@ public class StoryTests
         Assert.True(Host.Find("Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel").activeSelf);
         Play.Run("mouse 50 50", "click", "wait 0.3");
         Assert.False(Host.Find("Interfaz/ClarisseUI/ScannerButtonPanel/ModuloIzquierda/ScanTextPanel").activeSelf);
-        ev.LaunchDisobey();
-        Assert.Equal(Play.Doctor("52"), Play.Text(Play.ScannerText));
+        var refusals = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 40 && refusals.Count < 2; i++)
+        {
+            ev.LaunchDisobey();
+            refusals.Add(Play.Text(Play.ScannerText));
+            if (refusals.Count < 2) Play.Run("click", "wait 0.3");
+        }
+        Assert.Contains(Play.Doctor("52"), refusals);
+        Assert.Contains(Play.Doctor("53"), refusals);
         Assert.Equal(ev.CuadroMattDialogue, ev.ClarisseInterfaceImage.sprite);
         ev.switchImageToClarisse();
         Assert.Equal(ev.CuadroClarisseDialogue, ev.ClarisseInterfaceImage.sprite);

@@ -1,8 +1,7 @@
 // The laser canvas (CanvasLaser) of the room, and the scene "Laser": the room with it open.
 // The level, in world units from the canvas at (200, 50) (away from the room and the other canvases). Each beam
 // starts going right; "/" sends right to up, "\" right to down. A Vertical mirror is "/" at an even Look, a
-// horizontal one "\". Colliders are 0.8 wide: a beam is cast from a mirror's centre + dir / 2. No mirror starts
-// at Look 0 (ReceptorLaser.Start gives it the zero quaternion, which Rotate cannot turn).
+// horizontal one "\". Colliders are 0.8 wide: a beam is cast from a mirror's centre + dir / 2.
 //   Laser1 (0, 4), 30:  Base1 (6, 4) V, Look 2 "/" (wrong) -> Base2 (6, 0) H, 1 "/" -> Base3 (4, 0) V, 2 "/" -> Receptor
 //   Laser3 (0, 2), 40:  Base4 (2, 2) H, Look 1 "/" (wrong) -> Prisma (2, -2) -> its second beam (1, -1) -> Receptor, 20
 //   Laser2 (0, -6), 50: Base6 (2, -6), free: the crystal (H, Look 2 "\", wrong) goes there -> Base5 (2, -4) V, 2 "/" -> Receptor

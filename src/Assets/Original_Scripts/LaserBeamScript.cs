@@ -10,7 +10,7 @@ public class LaserBeamScript : MonoBehaviour
     private readonly Quaternion DownRotation = new Quaternion(0,0,90,-90);
     private readonly Quaternion UpRotation = new Quaternion(0, 0, 90, 90);
     private readonly Quaternion LeftRotation = new Quaternion(0, 0, 180, 0);
-    private readonly Quaternion RightRotation = new Quaternion(0, 0, 0, 0);
+    private readonly Quaternion RightRotation = Quaternion.identity;
 
     private readonly Vector2 DiagonalIzquierda = new Vector2(-1,-1);
     private readonly Vector2 DiagonalDerecha = new Vector2(1, -1);
@@ -102,6 +102,7 @@ public class LaserBeamScript : MonoBehaviour
             }
 
             size = 0;
+            _Receptor = null;
             LaunchLaser(Vector2.right);
             yield return waitFrame;
         }
@@ -109,6 +110,8 @@ public class LaserBeamScript : MonoBehaviour
 
     void LaunchLaser(Vector2 dir)
     {
+        if (size + 1 >= Positions.Length) return;
+
         if (dir == Vector2.up)
         {
             LaserArray[size].GetComponent<RectTransform>().rotation = UpRotation;
@@ -262,19 +265,21 @@ public class LaserBeamScript : MonoBehaviour
                 }
 
                 size++;
+                //Sin espejo ni prisma delante llega la potencia del propio laser
+                int power = _Receptor ? _Receptor.GetPower() : Power;
 
                 switch (LaserID)
                 {
                     case 1:
-                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(1, _Receptor.GetPower());
+                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(1, power);
                         break;
 
                     case 2:
-                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(2, _Receptor.GetPower());
+                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(2, power);
                         break;
 
                     case 3:
-                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(3, _Receptor.GetPower());
+                        ray.collider.GetComponent<PowerReceptor>().SetPowerReceptor(3, power);
                         break;
                 }
             }
@@ -291,6 +296,8 @@ public class LaserBeamScript : MonoBehaviour
 
     void LaunchSecondLaser(Vector2 dir)
     {
+        if (size2 + 1 >= Positions.Length) return;
+
         if (dir == Vector2.up)
         {
             LaserArray[size2].GetComponent<RectTransform>().rotation = UpRotation;

@@ -26,7 +26,7 @@ public class ReceptorLaser: AnimSoundScript
         switch (Look)
         {
             case 0:
-                transform.rotation = new Quaternion(0,0,0,0);
+                transform.rotation = Quaternion.identity;
             break;
             case 1:
                 transform.rotation = new Quaternion(0,0,-270,270);
@@ -38,7 +38,7 @@ public class ReceptorLaser: AnimSoundScript
                 transform.rotation = new Quaternion(0,0,270,270);
             break;        
             default:
-                transform.rotation = new Quaternion(0,0,0,0);
+                transform.rotation = Quaternion.identity;
             break;
         }
     }

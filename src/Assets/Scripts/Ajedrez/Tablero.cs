@@ -134,6 +134,10 @@ public class Tablero : MonoBehaviour
 		Casilla myDestiny = MoveSelect.GetComponent<Casilla>();
         Casilla myPos = Selected.GetComponent<Casilla>();
 
+        //Solo un movimiento legal marca las casillas
+        if (!myPos.MoveFigura(myDestiny.i, myDestiny.j))
+            return false;
+
         switch (movements)
         {
             case 0:
@@ -248,7 +252,7 @@ public class Tablero : MonoBehaviour
         }
 
         //La casilla eleccionada
-        return Selected.GetComponent<Casilla>().MoveFigura(myDestiny.i, myDestiny.j);
+        return true;
     }
 
     bool ComprobarMove(Button myPos,Button myDestiny)
@@ -256,8 +260,8 @@ public class Tablero : MonoBehaviour
         //Coordenadas del destino
         Casilla myPosDestiny = myDestiny.GetComponent<Casilla>();
 
-        //Mueve la Ficha
-        return myPos.GetComponent<Casilla>().MoveFigura(myPosDestiny.i, myPosDestiny.j);
+        //Mueve la Ficha, si sigue en su casilla
+        return myPos.GetComponent<Casilla>().usado && myPos.GetComponent<Casilla>().MoveFigura(myPosDestiny.i, myPosDestiny.j);
     }
 
     public void SetIA_Destiny(int i,int j,int n,int m)
@@ -373,6 +377,7 @@ public class Tablero : MonoBehaviour
 
                 }
 
+                PlayerTurn = true;
                 break;
             //SEGUNDO MOVIMIENTO
             case 2:
@@ -511,6 +516,7 @@ public class Tablero : MonoBehaviour
 					}
 				}
 
+                PlayerTurn = true;
                 break;
 
                     //TERCER MOVIMIENTO

@@ -48,7 +48,7 @@ public class TextManager : Manager {
 
     public string GetTextDialogues(string _section, string _Character)
     {
-        string msg = xml_dialogues.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_section).SelectSingleNode(_Character).InnerText;
+        string msg = xml_dialogues.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_section)?.SelectSingleNode(_Character)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -61,7 +61,7 @@ public class TextManager : Manager {
 
     public string GetTextDialogues(string _section, string _Character, string sentence)
     {
-        string msg = xml_dialogues.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_section).SelectSingleNode(_Character).SelectSingleNode(sentence).InnerText;
+        string msg = xml_dialogues.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_section)?.SelectSingleNode(_Character)?.SelectSingleNode(sentence)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -73,7 +73,7 @@ public class TextManager : Manager {
 
     public string GetTextDocuments(string _node, string document, string part)
     {
-        string msg = xml_documents.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_node).SelectSingleNode(document).SelectSingleNode(part).InnerText;
+        string msg = xml_documents.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_node)?.SelectSingleNode(document)?.SelectSingleNode(part)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -85,7 +85,7 @@ public class TextManager : Manager {
 
     public string GetTextDocuments(string _node, string document, string part, string action)
     {
-        string msg = xml_documents.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_node).SelectSingleNode(document).SelectSingleNode(part).SelectSingleNode(action).InnerText;
+        string msg = xml_documents.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_node)?.SelectSingleNode(document)?.SelectSingleNode(part)?.SelectSingleNode(action)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -97,7 +97,7 @@ public class TextManager : Manager {
 
     public string GetTextMails(string _node, string remitente, string part)
     {
-        string msg = xml_mails.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_node).SelectSingleNode(remitente).SelectSingleNode(part).InnerText;
+        string msg = xml_mails.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_node)?.SelectSingleNode(remitente)?.SelectSingleNode(part)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -109,7 +109,7 @@ public class TextManager : Manager {
 
     public string GetTextScannerDescription(string _node, string line)
     {
-        string msg = xml_objects_description.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode("Scanner").SelectSingleNode(_node).SelectSingleNode(line).InnerText;
+        string msg = xml_objects_description.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode("Scanner")?.SelectSingleNode(_node)?.SelectSingleNode(line)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -121,7 +121,7 @@ public class TextManager : Manager {
 
     public string GetTextScannerDescription(string _node)
     {
-        string msg = xml_objects_description.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode("Scanner").SelectSingleNode(_node).InnerText;
+        string msg = xml_objects_description.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode("Scanner")?.SelectSingleNode(_node)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -133,7 +133,7 @@ public class TextManager : Manager {
 
     public string GetTextScannerDescriptionDocument(string _node)
     {
-        string msg = xml_objects_description.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode("Scanner_Files").SelectSingleNode(_node).InnerText;
+        string msg = xml_objects_description.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode("Scanner_Files")?.SelectSingleNode(_node)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");
@@ -145,7 +145,7 @@ public class TextManager : Manager {
 
     public string GetTextInterface(string _node)
     {
-        string msg = xml_interface.SelectSingleNode("languages").SelectSingleNode(selected_language).SelectSingleNode(_node).InnerText;
+        string msg = xml_interface.SelectSingleNode("languages")?.SelectSingleNode(selected_language)?.SelectSingleNode(_node)?.InnerText;
         if (msg == null)
         {
             Debug.LogError("Text not found");

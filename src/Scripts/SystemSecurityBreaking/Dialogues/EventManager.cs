@@ -464,9 +464,10 @@ public class EventManager : Manager {
         Anim_Luces.Play ("ActivarPanelOscuro");
         Anim_Monitor.Play ("Apagandose");
         SystemSecurity = true;
-        StopCoroutine(JackBlowDialogue());
-        StopCoroutine(JackBlowDialoguePolite());
-        StopCoroutine(JackBlowDialogueInPolite());
+        StopCoroutine("JackBlowDialogue");
+        StopCoroutine("JackBlowDialoguePolite");
+        StopCoroutine("JackBlowDialogueInPolite");
+        StopCoroutine("JackBlowDialogueNotReply");
         _NextDay = true;
         ScannerButtonPanelObject.SetActive(true);
         yield return new WaitWhile(() => _NextDay);
@@ -492,7 +493,7 @@ public class EventManager : Manager {
         yield return new WaitForSeconds(5);
 
         if (!_CheckGenerator){
-            StartCoroutine(CheckEnergySystem());
+            yield return StartCoroutine(CheckEnergySystem());
         }
         _CheckArm = false;
 
@@ -512,12 +513,13 @@ public class EventManager : Manager {
         yield return new WaitForSeconds(5);
 
         if (!_CheckGenerator){
-            StartCoroutine(CheckEnergySystem());
+            yield return StartCoroutine(CheckEnergySystem());
         }
         _CheckLaser = false;
     }
 
     private IEnumerator CheckEnergySystem(){
+        _CheckGenerator = true;
         PlayerScript.CanMainDevice = false;
         PlayerScript.CanPc = false;
         PlayerScript.CanScann = false;
@@ -592,7 +594,7 @@ public class EventManager : Manager {
         Anim_Matt.Play ("Trabajando_ApagaLuz_IncorporarseTrabajo");
         yield return new WaitForSeconds(3);
         NewMail("Jack", 1);
-        StartCoroutine(JackBlowDialogue());
+        StartCoroutine("JackBlowDialogue");
     }
 
     private IEnumerator newDay(){
@@ -646,31 +648,31 @@ public class EventManager : Manager {
         yield return new WaitUntil(() => CancelChain);
         StopCoroutine("StopChain");
         yield return new WaitForSeconds(0.5f);
-        StartCoroutine(JackBlowDialoguePolite());
-        StartCoroutine(JackBlowDialogueInPolite());
-        StartCoroutine(JackBlowDialogueNotReply());        
+        StartCoroutine("JackBlowDialoguePolite");
+        StartCoroutine("JackBlowDialogueInPolite");
+        StartCoroutine("JackBlowDialogueNotReply");        
     }
     private IEnumerator JackBlowDialoguePolite() {
         JackBlowPolite = true;
         yield return new WaitWhile(() => JackBlowPolite);
         LaunchDisobey("Ini_62");
-        StopCoroutine(JackBlowDialogueInPolite());
-        StopCoroutine(JackBlowDialogueNotReply());
+        StopCoroutine("JackBlowDialogueInPolite");
+        StopCoroutine("JackBlowDialogueNotReply");
     }
     private IEnumerator JackBlowDialogueInPolite() {
         JackBlowInPolite = true;
         yield return new WaitWhile(() => JackBlowInPolite);
         LaunchDisobey("Ini_63");
-        StopCoroutine(JackBlowDialoguePolite());
-        StopCoroutine(JackBlowDialogueNotReply());
+        StopCoroutine("JackBlowDialoguePolite");
+        StopCoroutine("JackBlowDialogueNotReply");
     }
     private IEnumerator JackBlowDialogueNotReply()
     {
         JackBlowNotReply = true;
         yield return new WaitWhile(() => JackBlowNotReply);
         LaunchDisobey("Ini_63_2");
-        StopCoroutine(JackBlowDialoguePolite());
-        StopCoroutine(JackBlowDialogueInPolite());
+        StopCoroutine("JackBlowDialoguePolite");
+        StopCoroutine("JackBlowDialogueInPolite");
     }
 
     #region ManagerDialogues
@@ -1078,7 +1080,7 @@ public class EventManager : Manager {
     private IEnumerator Disobey(Text outputText){
         OpenTextClarisseInterface();
         dObey = true;
-        int rand = Random.Range(52, 53);
+        int rand = Random.Range(52, 54);
         ClarisseInterfaceImage.sprite = CuadroMattDialogue;
         outputText.text = _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + rand);
         _ScannerButtonPanel.OnPointerEnter();

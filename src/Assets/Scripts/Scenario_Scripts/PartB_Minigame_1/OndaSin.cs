@@ -94,12 +94,13 @@ public class OndaSin : MonoBehaviour {
             _Canal3.clip = _SoundOndaAcertada;
             _Canal3.Play();
             sound.Stop();
-            _Canal2.clip = _SoundBarraCarga;
-            if (_Canal2.isPlaying)
+            //Pausada no suena (isPlaying es false): se reanuda si ya tiene la carga
+            if (_Canal2.clip == _SoundBarraCarga)
             {
                 _Canal2.UnPause();
             } else
             {
+                _Canal2.clip = _SoundBarraCarga;
                 _Canal2.Play();
             }
             Power = true;
@@ -146,14 +147,14 @@ public class OndaSin : MonoBehaviour {
             {
                 
 
-                if (currentValue < ButtonSelected.eulerAngles.z)
+                if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) > 0)
                 {
                     GirarButtonSound();
                     Pulse = Mathf.Clamp(Pulse + 0.01f, 99.7f, 100.35f);
                     recalcularSonido();
                     currentValue = ButtonSelected.eulerAngles.z;
                 }
-                else if (currentValue > ButtonSelected.eulerAngles.z)
+                else if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) < 0)
                 {
                     GirarButtonSound();
                     Pulse = Mathf.Clamp(Pulse - 0.01f, 99.7f, 100.35f);
@@ -166,7 +167,7 @@ public class OndaSin : MonoBehaviour {
             {
                
 
-                if (currentValue < ButtonSelected.eulerAngles.z)
+                if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) > 0)
                 {
                     GirarButtonSound();
                     
@@ -174,7 +175,7 @@ public class OndaSin : MonoBehaviour {
                     recalcularSonido();
                     currentValue = ButtonSelected.eulerAngles.z;
                 }
-                else if (currentValue > ButtonSelected.eulerAngles.z)
+                else if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) < 0)
                 {
                     GirarButtonSound();
                     Amplitude = Mathf.Clamp(Amplitude - 0.1f, -3.8f, 3.8f);

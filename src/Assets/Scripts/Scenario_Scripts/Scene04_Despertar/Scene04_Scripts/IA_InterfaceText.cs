@@ -25,7 +25,7 @@ public class IA_InterfaceText : Rewired {
         float rand = 0;
         while (chain.Length > 0)
         {
-            rand = Random.Range(0, 10);
+            rand = Random.Range(0f, 10f);
             if (rand < 0.001f)
             {
                 StartCoroutine(Rewire());

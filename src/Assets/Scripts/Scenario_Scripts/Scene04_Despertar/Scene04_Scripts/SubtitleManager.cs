@@ -14,6 +14,7 @@ public class SubtitleManager : MonoBehaviour {
 
     public void ShowText(string _Text, float _Time)
     {
+        CancelInvoke();
         Subtitle.text = _Text;
         anim.enabled = true;
         anim.Play("SubtitleOn",0);
