@@ -142,19 +142,21 @@ public class OndaSin : MonoBehaviour {
             direction.Normalize();
             float angle = Mathf.Atan2(direction.y, direction.x)*Mathf.Rad2Deg;
             ButtonSelected.rotation = Quaternion.Euler(0,0,angle + 90);
+            //Giro mas corto desde el ultimo valor, tambien al pasar por 0/360
+            float giro = Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z);
 
             if (ButtonSelected.name == "Ancho")
             {
                 
 
-                if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) > 0)
+                if (giro > 0)
                 {
                     GirarButtonSound();
                     Pulse = Mathf.Clamp(Pulse + 0.01f, 99.7f, 100.35f);
                     recalcularSonido();
                     currentValue = ButtonSelected.eulerAngles.z;
                 }
-                else if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) < 0)
+                else if (giro < 0)
                 {
                     GirarButtonSound();
                     Pulse = Mathf.Clamp(Pulse - 0.01f, 99.7f, 100.35f);
@@ -167,7 +169,7 @@ public class OndaSin : MonoBehaviour {
             {
                
 
-                if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) > 0)
+                if (giro > 0)
                 {
                     GirarButtonSound();
                     
@@ -175,7 +177,7 @@ public class OndaSin : MonoBehaviour {
                     recalcularSonido();
                     currentValue = ButtonSelected.eulerAngles.z;
                 }
-                else if (Mathf.DeltaAngle(currentValue, ButtonSelected.eulerAngles.z) < 0)
+                else if (giro < 0)
                 {
                     GirarButtonSound();
                     Amplitude = Mathf.Clamp(Amplitude - 0.1f, -3.8f, 3.8f);
