@@ -707,11 +707,10 @@ public class EventManager : Manager {
         }
         yield return new WaitForEndOfFrame();
         outputText.GetComponent<Animator>().Play("SubtitleOn");
-        string MainChain = chain;
         Animator Arrow = outputText.transform.parent.parent.GetChild(1).GetComponent<Animator>();
         Arrow.Play("Parpadeo");
         SwitchMattHablar();
-        outputText.text = MainChain;
+        outputText.text = chain;
         StartCoroutine(StopChain());
         yield return new WaitUntil(() => CancelChain);
         SwitchMattIdle();
@@ -733,11 +732,10 @@ public class EventManager : Manager {
         }
         yield return new WaitForEndOfFrame();
         outputText.GetComponent<Animator>().Play("SubtitleOn");
-        string MainChain = chain;
         Animator Arrow = outputText.transform.parent.parent.GetChild(1).GetComponent<Animator>();
         Arrow.Play("Parpadeo");
         SwitchMattHablar();
-        outputText.text = MainChain;
+        outputText.text = chain;
         StartCoroutine(StopChain());
         yield return new WaitUntil(() => CancelChain);
         CancelChain = false;
@@ -761,11 +759,10 @@ public class EventManager : Manager {
         }
         yield return new WaitForEndOfFrame();
         outputText.GetComponent<Animator>().Play("SubtitleOn");
-        string MainChain = chain;
         Animator Arrow = outputText.transform.parent.parent.GetChild(1).GetComponent<Animator>();
         Arrow.Play("Parpadeo");
         SwitchMattTos();
-        outputText.text = MainChain;
+        outputText.text = chain;
         StartCoroutine(StopChain());
         yield return new WaitUntil(() => CancelChain);
         SwitchMattIdle();
@@ -786,11 +783,10 @@ public class EventManager : Manager {
         }
         yield return new WaitForEndOfFrame();
         outputText.GetComponent<Animator>().Play("SubtitleOn");
-        string MainChain = chain;
         Animator Arrow = outputText.transform.parent.parent.GetChild(1).GetComponent<Animator>();
         Arrow.Play("Parpadeo");
         SwitchMattHablar();        
-        outputText.text = MainChain;
+        outputText.text = chain;
         StartCoroutine(StopChain());
         yield return new WaitUntil(() => CancelChain);        
         CancelChain = false;        
@@ -802,12 +798,11 @@ public class EventManager : Manager {
 
     private IEnumerator WriteChainMrCatDialog(){
         _MrCatDialoguePanel.text = string.Empty;
-        string chain = "Meow";
         _MrCatDialoguePanel.GetComponent<Animator>().Play("SubtitleOn");
         Animator Panel = _MrCatDialoguePanel.transform.parent.parent.GetComponent<Animator>();
         Panel.Play("SubtitlePanelin");
         Anim_Cat.Play("Gato_Miau");
-        _MrCatDialoguePanel.text = chain;
+        _MrCatDialoguePanel.text = "Meow";
         yield return new WaitForSeconds(1.5f);
         _MrCatDialoguePanel.GetComponent<Animator>().Play("SubtitleOff");
         Panel.Play("SubtitlePanel");
@@ -818,12 +813,11 @@ public class EventManager : Manager {
 
     private IEnumerator GatoMiau(){
         _MrCatDialoguePanel.text = string.Empty;
-        string chain = "Meow";
         _MrCatDialoguePanel.GetComponent<Animator>().Play("SubtitleOn");
         Animator Panel = _MrCatDialoguePanel.transform.parent.parent.GetComponent<Animator>();
         Panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-340, Panel.GetComponent<RectTransform>().anchoredPosition.y);
         Panel.Play("SubtitlePanelin");
-        _MrCatDialoguePanel.text = chain;
+        _MrCatDialoguePanel.text = "Meow";
         yield return new WaitForSeconds(1.5f);
         _MrCatDialoguePanel.GetComponent<Animator>().Play("SubtitleOff");
         Panel.Play("SubtitlePanel");
