@@ -64,7 +64,7 @@ public class EventManager : Manager {
 		InfoMaquinaAnalisis;
 
     public SelectScannedFile _SelectScannedFile;
-    private bool dObey, SistemPopUp;
+    private bool dObey, SystemPopUp;
 
     public static bool FirsMattScan = false;
     public static bool interfaceMode = false;
@@ -132,7 +132,7 @@ public class EventManager : Manager {
             yield return new WaitWhile(() => pause);
         }
 
-		Laught ();
+		Laugh ();
 		yield return new WaitWhile(() => pause);
 		FadeOutDialoguePanel(_Dialogue);
 		yield return new WaitForSeconds(1);
@@ -148,11 +148,11 @@ public class EventManager : Manager {
             yield return new WaitWhile(() => pause);
         }
 
-		Cought ();
+		Cough ();
 		yield return new WaitWhile(() => pause);
 		Normal();
 		yield return new WaitWhile(() => pause);
-		Laught ();
+		Laugh ();
 		yield return new WaitWhile(() => pause);
 		MattPosition = 3;
 		Anim_Matt.Play ("DePie_Pensativo_Incorporar");
@@ -185,7 +185,7 @@ public class EventManager : Manager {
 		yield return new WaitWhile(() => pause);
         FadeOutDialoguePanel(_Dialogue);
         MattPosition = 4;
-		Laught ();
+		Laugh ();
 		yield return new WaitWhile(() => pause);
         FadeOutDialoguePanel(_Dialogue);
         yield return new WaitForSeconds(1);
@@ -198,7 +198,7 @@ public class EventManager : Manager {
         Anim_Matt.Play ("DePie_Pensativo_IncorporarReverso");
 		MattPosition = 1;
 		yield return new WaitForSeconds(1);
-		Cought ();
+		Cough ();
 		yield return new WaitWhile(() => pause);
 		Anim_Cat.Play ("Gato_MoviendoCola");
 		while (nEvent <= 19){
@@ -213,12 +213,12 @@ public class EventManager : Manager {
 		MattPosition = 1;
 		FinalMiau ();
 		yield return new WaitWhile(() => pause);
-		Laught ();
+		Laugh ();
 		yield return new WaitWhile(() => pause);
 		Normal();
 		yield return new WaitWhile(() => pause);
 		Anim_Cat.Play ("Gato_MoviendoCola");
-		Cought ();
+		Cough ();
 		yield return new WaitWhile(() => pause);
 		while (nEvent <= 29){
 			Normal();
@@ -272,13 +272,13 @@ public class EventManager : Manager {
         MattPosition = 1;
 
         yield return new WaitForSeconds(1);
-        Laught ();
+        Laugh ();
         yield return new WaitWhile(() => pause);
 
         Normal();
         yield return new WaitWhile(() => pause);
         //tos
-        Cought ();
+        Cough ();
         yield return new WaitWhile(() => pause);
 
         Normal();
@@ -681,12 +681,12 @@ public class EventManager : Manager {
 		StartCoroutine(WriteChainDialog(_Dialogue, _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + nEvent)));
 		nEvent++;
 	}
-	private void Laught(){
-		StartCoroutine(WriteChainDialogWithFinalLaught(_Dialogue, _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + nEvent)));
+	private void Laugh(){
+		StartCoroutine(WriteChainDialogWithFinalLaugh(_Dialogue, _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + nEvent)));
 		nEvent++;
 	}
-	private void Cought(){
-		StartCoroutine(WriteChainDialogWithCought(_Dialogue, _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + nEvent)));
+	private void Cough(){
+		StartCoroutine(WriteChainDialogWithCough(_Dialogue, _TextManager.GetTextDialogues("Tutorial", "Doctor", "Doctor.Ini_" + nEvent)));
 		nEvent++;
 	}
 	private void FinalMiau(){
@@ -719,7 +719,7 @@ public class EventManager : Manager {
         pause = false;
 
     }
-	private IEnumerator WriteChainDialogWithFinalLaught(Text outputText, string chain){
+	private IEnumerator WriteChainDialogWithFinalLaugh(Text outputText, string chain){
         pause = true;
         outputText.GetComponent<Animator>().Play("SubtitleOff");
         BorrarLuego.prueba(chain);
@@ -746,7 +746,7 @@ public class EventManager : Manager {
         outputText.text = string.Empty;
         pause = false;
     }
-	private IEnumerator WriteChainDialogWithCought(Text outputText, string chain){
+	private IEnumerator WriteChainDialogWithCough(Text outputText, string chain){
         pause = true;
         outputText.GetComponent<Animator>().Play("SubtitleOff");
         BorrarLuego.prueba(chain);
@@ -1119,7 +1119,7 @@ public class EventManager : Manager {
     }
 
     public void LaunchSystemPopUp(string action){
-        if (!SistemPopUp)
+        if (!SystemPopUp)
         {
             StartCoroutine(ClarissePopUp(_ScannerText, action));
         }
@@ -1127,7 +1127,7 @@ public class EventManager : Manager {
 
     private IEnumerator ClarissePopUp(Text outputText, string action){
         OpenTextClarisseInterface();
-        SistemPopUp = true;
+        SystemPopUp = true;
         ClarisseInterfaceImage.sprite = CuadroClarisseDialogue;
         outputText.text = _TextManager.GetTextDialogues("Tutorial", "System", "System.Error");
         _ScannerButtonPanel.OnPointerEnter();
@@ -1137,7 +1137,7 @@ public class EventManager : Manager {
         StopCoroutine("StopChain");
         yield return new WaitForSeconds(0.2f);
         outputText.transform.parent.parent.gameObject.SetActive(false);
-        SistemPopUp = false;
+        SystemPopUp = false;
         EnableClarisseNoise();
         CloseTextClarisseInterface();
     }
