@@ -21,7 +21,7 @@ public class OndaSin : MonoBehaviour {
     public float _PhaseAngle;
     private LineRenderer _Line;
     private AudioSource sound;
-    private float Coldown = 2.0f;
+    private float Cooldown = 2.0f;
     private float pulseR = 99.8f;
     private float AmpliR = 1.6f;
     public Image EnergySupply;
@@ -71,7 +71,7 @@ public class OndaSin : MonoBehaviour {
     }
     public void Launch()
     {
-        InvokeRepeating("PlaySound", Coldown, Coldown);
+        InvokeRepeating("PlaySound", Cooldown, Cooldown);
         StartCoroutine(Supply());
     }
     void PlaySound()
@@ -199,13 +199,13 @@ public class OndaSin : MonoBehaviour {
 
     void recalcularSonido()
     {
-        Coldown = Mathf.Abs(pulseR - pulse) / 2 + Mathf.Abs(AmpliR - amplitude) / 2;
-        if (Coldown > 2.0f)
+        Cooldown = Mathf.Abs(pulseR - pulse) / 2 + Mathf.Abs(AmpliR - amplitude) / 2;
+        if (Cooldown > 2.0f)
         {
-            Coldown = 2.0f;
+            Cooldown = 2.0f;
         }
         CancelInvoke("PlaySound");
-        InvokeRepeating("PlaySound", Coldown, Coldown);
+        InvokeRepeating("PlaySound", Cooldown, Cooldown);
     }
 
     float GetSignal(float _Time)
@@ -217,11 +217,11 @@ public class OndaSin : MonoBehaviour {
     void RightSignal()
     {
         Vector3[] points = new Vector3[50];
-        float num = 0;
+        float x = 0;
         for ( int i = 1; i < 50; i++)
         {
-            num += 0.5f;
-            points[i] = new Vector3(num, GetSignal(num), 0);
+            x += 0.5f;
+            points[i] = new Vector3(x, GetSignal(x), 0);
         }
         _Line.SetPositions(points);
 
