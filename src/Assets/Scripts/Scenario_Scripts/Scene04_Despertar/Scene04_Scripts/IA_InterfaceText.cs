@@ -31,12 +31,12 @@ public class IA_InterfaceText : Rewired {
                 StartCoroutine(Rewire());
             }
 
-            int nCommoand = SoundManager._nComandoWords;
+            int nComandoWords = SoundManager._nComandoWords;
             Interface.text += chain.Substring(0, 1);
             chain = chain.Substring(1, chain.Length - 1);
-            if (nCommoand > 0)
+            if (nComandoWords > 0)
             {
-                int rand2 = Random.Range(0, nCommoand);
+                int rand2 = Random.Range(0, nComandoWords);
                 if (SoundManager._soundComandoWords[rand2])
                 {
                     _ComandoWords.clip = SoundManager._soundComandoWords[rand2];

@@ -24,10 +24,10 @@ public class SubtitleManager : MonoBehaviour {
     void FadeOff()
     {
         anim.Play("SubtitleOff",0);
-        Invoke("StopAim", 1.5f);
+        Invoke("StopAnim", 1.5f);
     }
 
-    void StopAim()
+    void StopAnim()
     {
         anim.enabled = false;
     }
