@@ -188,7 +188,7 @@ public class LaserBeamScript : MonoBehaviour
 
                                 case 1:
                                 case 3:
-                                    SetReflectionVerticallInvert(dir);
+                                    SetReflectionVerticalInvert(dir);
                                   break;
                             }
                         }
@@ -387,7 +387,7 @@ public class LaserBeamScript : MonoBehaviour
         }
     }
     
-    void SetReflectionVerticallInvert(Vector2 dir)
+    void SetReflectionVerticalInvert(Vector2 dir)
     {
         if (dir == Vector2.up)
         {
